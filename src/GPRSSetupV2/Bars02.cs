@@ -58,7 +58,7 @@ namespace GPRSSetupV2
             return res;
         }
 
-        public override void ReadParameters(Models.BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
+        public override void ReadParameters(BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
         {
             WK.ReportProgress(5, "ЧТЕНИЕ ДАННЫХ...");
             connection.EndSymbol = '$';
@@ -98,7 +98,7 @@ namespace GPRSSetupV2
             }         
         }
 
-        public override void WriteParameters(Models.BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
+        public override void WriteParameters(BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
         {
             connection.EndSymbol = '$';
             string buf = "";
@@ -139,7 +139,7 @@ namespace GPRSSetupV2
         {
             return 0;
         }
-        public override bool WritePassword(Models.BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
+        public override bool WritePassword(BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
         {
             return false;
         }

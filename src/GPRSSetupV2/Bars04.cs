@@ -99,7 +99,7 @@ namespace GPRSSetupV2
             return res;
         }
 
-        public override void ReadParameters(Models.BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
+        public override void ReadParameters(BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
         {
             WK.ReportProgress(5, "ЧТЕНИЕ ДАННЫХ...");
             connection.EndSymbol = '$';
@@ -136,7 +136,7 @@ namespace GPRSSetupV2
             }
         }
 
-        public override void WriteParameters(Models.BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
+        public override void WriteParameters(BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
         {
             connection.EndSymbol = '$';
             string buf = "";
@@ -249,7 +249,7 @@ namespace GPRSSetupV2
                 res = 2;
             return res;
         }
-        public override bool WritePassword(Models.BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
+        public override bool WritePassword(BarsParameters pars, System.ComponentModel.BackgroundWorker WK)
         {
             bool res = true;
             connection.EndSymbol = '$';

@@ -18,6 +18,7 @@ namespace GPRSSetupV2
                 this.sms[i] = "";
             }
             this.SerNumtexBox.Validating += new System.ComponentModel.CancelEventHandler(this.SerNumtexBoxValidating);
+            this.SerNumtexBox.KeyPress += new KeyPressEventHandler(this.SerNumtexBox_KeyPress);
             
         }
         private void SerNumtexBoxValidating(object sender, System.ComponentModel.CancelEventArgs e)

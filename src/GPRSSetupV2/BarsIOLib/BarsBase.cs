@@ -22,7 +22,15 @@ namespace GPRSSetupV2
         public abstract void ReadParameters(BarsParameters pars, BackgroundWorker WK);
         public abstract void WriteParameters(BarsParameters pars, BackgroundWorker WK);
 
-        public abstract byte WriteOS(byte[] buf, BackgroundWorker WK, string password);
+        public virtual byte WriteOS(byte[] buf, BackgroundWorker WK, string password)
+        {
+            return WriteOS(buf, WK, password, -1);
+        }
+        public virtual byte WriteOS(byte[] buf, BackgroundWorker WK, string password, int OldCRC)
+        {
+            return WriteOS(buf, WK, password);
+        }
+        public virtual void ReadTime(ref string strtime, BackgroundWorker WK) { }
         public abstract bool WritePassword(BarsParameters pars, BackgroundWorker WK);
         public abstract bool WriteNullPassword(BackgroundWorker WK);
 
@@ -46,6 +54,11 @@ namespace GPRSSetupV2
         {
             if (answer.Length < 4 || !answer.StartsWith("#")) return String.Empty;
             return answer.Substring(3, answer.Length - 4);
+        }
+        protected DateTime ParsValueT(string value)
+        {
+            int[] t = Array.ConvertAll(value.Split('-'), int.Parse);
+            return new DateTime(t[2], t[1], t[0], t[3], t[4], t[5]);
         }
         protected string GetOldData(string answer)
         {

@@ -163,6 +163,7 @@ namespace GPRSSetupV2
 
         public byte BPP { get; set; }
         public string BPT { get; set; }
+        public string IMEI { get; set; }
         // ---------------------------------------------------------
         public String ComName;
         public int ComRate;
