@@ -104,7 +104,9 @@ class Device:
             if len(self.buf) < n:
                 return None
             request, self.buf = self.buf[:n], self.buf[n:]
-            return self.block(request)
+            answer = self.block(request)
+            print("block %d of %d bytes ->" % (request[0] | request[1] << 8, n - 4), repr(answer), flush=True)
+            return answer
         self.buf = self.buf.lstrip(b"\r\n")
         if self.buf.startswith(b"#W;CR") and (len(self.buf) > 5 and self.buf[5:6] != b"S" or idle and len(self.buf) == 5):
             request, self.buf = "#W;CR", self.buf[5:]

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.IO.Ports;
+using System.Text;
 using System.Windows.Forms;
 using GPRSSetupV2.Extension;
 
@@ -148,7 +149,7 @@ namespace GPRSSetupV2
             SaveFileDialog dlg = new SaveFileDialog();
             dlg.Filter = "XML|*.xml";
             if (dlg.ShowDialog() == DialogResult.OK)
-                File.WriteAllText(dlg.FileName, pars.Serialize());
+                File.WriteAllText(dlg.FileName, pars.Serialize(), Encoding.Unicode); // as its declaration says: utf-16
         }
     }
 }
