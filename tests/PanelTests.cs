@@ -10,8 +10,17 @@ using Xunit;
 
 namespace GPRSSetupV2.Tests
 {
+    // Control07 runs on the main window's thread: Mono's WindowsFormsSynchronizationContext posts to the first UI thread
+    [Collection("window")]
     public class PanelTests
     {
+        private readonly WindowFixture w;
+
+        public PanelTests(WindowFixture w)
+        {
+            this.w = w;
+        }
+
         // Mono's MessageBox is a form of type MessageBoxForm that keeps its text in msgbox_text
         internal static string MessageText(Form box)
         {
@@ -30,54 +39,62 @@ namespace GPRSSetupV2.Tests
         [Fact]
         public void Control07_ShowsParametersAndTakesThemBack()
         {
-            using (var panel = new Control07())
+            var q = new BarsParameters();
+            Assert.False((bool)w.Ui(() =>
             {
-                panel.SetData(8, Sample());
-                var q = new BarsParameters();
-                Assert.False(panel.GetData(8, q));
-                Assert.Equal(new[] { "Барс", "127.0.0.1", "99", "1", "10", "77", "5\t1\tАвария", "0\t0\t" },
-                    new[] { q.DataPointName, q.ServerAddr1, q.Speed, q.Summator, q.CON_OFF, q.Bsn, q.DInput[7], q.DInput[6] });
-                Assert.Equal(1, q.BPP);
-            }
+                using (var panel = new Control07())
+                {
+                    panel.SetData(8, Sample());
+                    return panel.GetData(8, q);
+                }
+            }));
+            Assert.Equal(new[] { "Барс", "127.0.0.1", "99", "1", "10", "77", "5\t1\tАвария", "0\t0\t" },
+                new[] { q.DataPointName, q.ServerAddr1, q.Speed, q.Summator, q.CON_OFF, q.Bsn, q.DInput[7], q.DInput[6] });
+            Assert.Equal(1, q.BPP);
         }
 
         [Fact]
         public void Control07_WarnsAndRefusesWrongValue()
         {
             var texts = new List<string>();
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => MessageText(f) != null).ToList())
-                {
-                    texts.Add(MessageText(f));
-                    f.Close();
-                }
-            };
-            timer.Start();
             BarsParameters p = Sample();
             p.CON_OFF = "2000";
-            using (var panel = new Control07())
+            Assert.True((bool)w.Ui(() =>
             {
-                panel.SetData(7, p);
-                Assert.True(panel.GetData(7, new BarsParameters()));
-            }
-            timer.Dispose();
+                using (var timer = new Timer { Interval = 100 })
+                using (var panel = new Control07())
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => MessageText(f) != null).ToList())
+                        {
+                            texts.Add(MessageText(f));
+                            f.Close();
+                        }
+                    };
+                    timer.Start();
+                    panel.SetData(7, p);
+                    return panel.GetData(7, new BarsParameters());
+                }
+            }));
             Assert.Equal(new[] { "Введите целое число минут 0 - 1440 в параметре СМС уведомления \"Нет соединения\"! 0 - отключить" }, texts);
         }
 
         [Fact]
         public void Control07_MarksLetterInSerialNumber()
         {
-            using (var panel = new Control07())
+            Assert.Equal("Должно быть число.", w.Ui(() =>
             {
-                var box = (TextBox)panel.Controls.Find("SerNumtexBox", true)[0];
-                box.Text = "12a";
-                typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(box, new object[] { new KeyPressEventArgs('a') });
-                var errors = (ErrorProvider)typeof(Control07).GetField("errorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
-                Assert.Equal("Должно быть число.", errors.GetError(box));
-            }
+                using (var panel = new Control07())
+                {
+                    var box = (TextBox)panel.Controls.Find("SerNumtexBox", true)[0];
+                    box.Text = "12a";
+                    typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance)
+                        .Invoke(box, new object[] { new KeyPressEventArgs('a') });
+                    var errors = (ErrorProvider)typeof(Control07).GetField("errorProvider1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(panel);
+                    return errors.GetError(box);
+                }
+            }));
         }
 
         [Fact]

@@ -80,7 +80,8 @@ namespace GPRSSetupV2.Tests
 
         public void WaitDone()
         {
-            string status = Wait(() => (string)Ui(() => Find<Label>("labelStatus").Text is var s && (s == "ГОТОВО" || s == "ОШИБКА") ? s : null));
+            string status = Wait(() => (string)Ui(() => Find<Label>("labelStatus").Text == "ГОТОВО" ? "ГОТОВО"
+                : Application.OpenForms.Cast<Form>().Any(f => PanelTests.MessageText(f) != null) ? "" : null));
             if (status != "ГОТОВО") throw new Exception(CloseMessage());
         }
 
@@ -92,7 +93,13 @@ namespace GPRSSetupV2.Tests
         }
     }
 
-    public class WindowTests : IClassFixture<WindowFixture>
+    [CollectionDefinition("window")]
+    public class WindowCollection : ICollectionFixture<WindowFixture>
+    {
+    }
+
+    [Collection("window")]
+    public class WindowTests
     {
         private readonly WindowFixture w;
 
