@@ -129,7 +129,7 @@ namespace GPRSSetupV2.Tests
             Assert.Equal(new byte[] { 1, 0, 0, 7 }, c.Blocks[1].Take(4));
             Assert.Equal(new[] { (byte)Crc0, (byte)(Crc0 >> 8) }, c.Blocks[0].Skip(258));
             Assert.Equal(new[] { (byte)Crc1, (byte)(Crc1 >> 8) }, c.Blocks[1].Skip(46));
-            if (type != 5) Assert.Equal(1, res); // Bars05 answers 0 after a load, as the first commit has it
+            Assert.Equal(1, res);
         }
 
         [Theory]

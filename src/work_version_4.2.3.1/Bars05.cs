@@ -308,6 +308,7 @@ namespace GPRSSetupV2
                 if (tmp == "#Y$")
                 {
                     WK.ReportProgress(100, "ПЕРЕЗАГРУЗКА...");
+                    ret = 0x01;
                     try
                     {
                         if ("#N$" == WriteReset())
