@@ -19,6 +19,7 @@ namespace GPRSSetupV2.Tests
 
         public WindowFixture()
         {
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory)); // Mono's file dialog opens there
             Root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(Root, "stubs", "bars-device.py"))) Root = Path.GetDirectoryName(Root);
             Port = Path.Combine(Path.GetTempPath(), "bars-" + Guid.NewGuid().ToString("N"));
