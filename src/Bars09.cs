@@ -260,12 +260,13 @@ namespace GPRSSetupV2
             //синхронизация времени
 
             WK.ReportProgress(90, "ЗАПИСЬ ВРЕМЕНИ...");
-            WriteValue(cmdSynhroTime, System.DateTime.Now.Day.ToString()
-                + "-" + System.DateTime.Now.Month.ToString()
-                + "-" + System.DateTime.Now.Year.ToString()
-                + "-" + System.DateTime.Now.Hour.ToString()
-                + "-" + System.DateTime.Now.Minute.ToString()
-                + "-" + System.DateTime.Now.Second.ToString());
+            System.DateTime now = System.DateTime.Now;
+            WriteValue(cmdSynhroTime, now.Day.ToString()
+                + "-" + now.Month.ToString()
+                + "-" + now.Year.ToString()
+                + "-" + now.Hour.ToString()
+                + "-" + now.Minute.ToString()
+                + "-" + now.Second.ToString());
         }
 
         public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password)

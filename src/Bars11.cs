@@ -297,12 +297,13 @@ namespace GPRSSetupV2
             WriteValue(cmdTypeInterface, pars.Summator);
 
             WK.ReportProgress(90, "ЗАПИСЬ ВРЕМЕНИ...");
-            WriteValue("T", DateTime.Now.Day.ToString() + '-' +
-                                DateTime.Now.Month.ToString() + '-' +
-                                DateTime.Now.Year.ToString() + '-' +
-                                DateTime.Now.Hour.ToString() + '-' +
-                                DateTime.Now.Minute.ToString() + '-' +
-                                DateTime.Now.Second.ToString());
+            DateTime now = DateTime.Now;
+            WriteValue("T", now.Day.ToString() + '-' +
+                                now.Month.ToString() + '-' +
+                                now.Year.ToString() + '-' +
+                                now.Hour.ToString() + '-' +
+                                now.Minute.ToString() + '-' +
+                                now.Second.ToString());
         }
 
         unsafe public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password, int OldCRC)

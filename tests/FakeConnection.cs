@@ -22,7 +22,7 @@ namespace GPRSSetupV2.Tests
             Match m = Regex.Match(s, @"^#R;([^;]*);\$");
             if (m.Success) answer = "#R;" + Values[m.Groups[1].Value] + "$";
             else if (s.StartsWith("#")) answer = WriteAnswer;
-            else answer = s.TrimEnd('\r') + ": " + (Values.ContainsKey(s.TrimEnd('\r')) ? Values[s.TrimEnd('\r')] : "") + "\r\n";
+            else answer = Values.ContainsKey(s.TrimEnd('\r')) ? s.TrimEnd('\r') + ": " + Values[s.TrimEnd('\r')] + "\r\n" : "\r\n"; // else an empty line
         }
 
         public void WriteBlock(byte[] data)

@@ -51,11 +51,11 @@ namespace GPRSSetupV2.Tests
             c.Values["spd"] = "7";
             c.Values["sum"] = "1";
             c.Values["at+in1"] = "IN1=5 On=1 SMS=Авария";
-            for (int i = 2; i <= 8; i++) c.Values["at+in" + i] = "IN" + i + "=0 On=0 SMS=";
+            for (int i = 2; i <= 7; i++) c.Values["at+in" + i] = "IN" + i + "=0 On=0 SMS=";
             var p = new BarsParameters();
-            new Bars01(c).ReadParameters(p, Worker());
-            Assert.Equal(new[] { "Барс", "60", "+79001234567", "7", "1", "5\t1\tАвария", "0\t0\t" },
-                new[] { p.DataPointName, p.TransparentTimeout, p.TelefonDisp2, p.Speed, p.Summator, p.DInput[0], p.DInput[1] });
+            new Bars01(c).ReadParameters(p, Worker()); // at+in8 answers an empty line
+            Assert.Equal(new[] { "Барс", "60", "+79001234567", "7", "1", "5\t1\tАвария", "0\t0\t", "" },
+                new[] { p.DataPointName, p.TransparentTimeout, p.TelefonDisp2, p.Speed, p.Summator, p.DInput[0], p.DInput[1], p.DInput[7] });
 
             c.Written.Clear();
             new Bars01(c).WriteParameters(p, Worker());

@@ -127,12 +127,13 @@ namespace GPRSSetupV2
             WriteValue(cmdParInterface, pars.Speed);
             WriteValue(cmdTypeInterface, pars.Summator);
             WK.ReportProgress(95, "ЗАПИСЬ ВРЕМЕНИ...");
-            WriteValue(cmdSynhroTime, DateTime.Now.Day.ToString() + "-" +
-                                        DateTime.Now.Month.ToString() + "-" +
-                                        DateTime.Now.Year.ToString() + "-" +
-                                        DateTime.Now.Hour.ToString() + "-" +
-                                        DateTime.Now.Minute.ToString() + "-" +
-                                        DateTime.Now.Second.ToString());
+            DateTime now = DateTime.Now;
+            WriteValue(cmdSynhroTime, now.Day.ToString() + "-" +
+                                        now.Month.ToString() + "-" +
+                                        now.Year.ToString() + "-" +
+                                        now.Hour.ToString() + "-" +
+                                        now.Minute.ToString() + "-" +
+                                        now.Second.ToString());
         }
 
         public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password)

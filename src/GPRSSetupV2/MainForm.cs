@@ -84,8 +84,8 @@ namespace GPRSSetupV2
 
         private string AskText(string caption)
         {
-            SMSForm form = new SMSForm(caption);
-            return form.ShowDialog() == DialogResult.OK ? form.textBox1.Text : null;
+            using (SMSForm form = new SMSForm(caption))
+                return form.ShowDialog() == DialogResult.OK ? form.textBox1.Text : null;
         }
 
         private void btnRead_Click(object sender, EventArgs e)

@@ -249,7 +249,8 @@ namespace GPRSSetupV2
             WriteValue(cmdTypeInterface, pars.Summator);
 
             WK.ReportProgress(90, "ЗАПИСЬ ВРЕМЕНИ...");
-            WriteValue(cmdSynhroTime, DateTime.Now.Day + "-" + DateTime.Now.Month + "-" + DateTime.Now.Year + "-" + DateTime.Now.Hour + "-" + DateTime.Now.Minute + "-" + DateTime.Now.Second);
+            DateTime now = DateTime.Now;
+            WriteValue(cmdSynhroTime, now.Day + "-" + now.Month + "-" + now.Year + "-" + now.Hour + "-" + now.Minute + "-" + now.Second);
         }
 
         /// <summary>

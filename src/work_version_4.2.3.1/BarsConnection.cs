@@ -192,7 +192,8 @@ namespace GPRSSetupV2
         /// <param name="inp">Буфер для приема</param>
         public void ReadBlock(ref byte[] inp)
         {
-            port.Read(inp, 0, inp.Length);
+            int n = 0;
+            while (n < inp.Length) n += port.Read(inp, n, inp.Length - n);
         }
 
         /// <summary>

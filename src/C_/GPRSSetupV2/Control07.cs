@@ -69,6 +69,7 @@ namespace GPRSSetupV2
 
             if (smsform.ShowDialog() == DialogResult.OK)
                 this.sms[number] = smsform.textBox1.Text;
+            smsform.Dispose();
 
             if (this.sms[number] == string.Empty)
                 cb.Checked = false;
@@ -471,6 +472,7 @@ namespace GPRSSetupV2
 
             if (smsform.ShowDialog() == DialogResult.OK)
                 this.sms[number] = smsform.textBox1.Text;
+            smsform.Dispose();
 
             if (this.sms[number] == string.Empty)
                 cb.Checked = false;
@@ -488,6 +490,7 @@ namespace GPRSSetupV2
 
             if (smsform.ShowDialog() == DialogResult.OK)
                 this.sms[number] = smsform.textBox1.Text;
+            smsform.Dispose();
             if (this.sms[number] == string.Empty)
                 cb.Checked = false;
             else

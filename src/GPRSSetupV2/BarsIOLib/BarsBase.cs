@@ -62,7 +62,7 @@ namespace GPRSSetupV2
         }
         protected string GetOldData(string answer)
         {
-            if (answer == "#N$" && answer.Length < 4) return String.Empty;
+            if (answer == "#N$" || answer.Length < 4) return String.Empty;
             return answer.Substring(1, answer.Length - 3);
         }
 

@@ -70,7 +70,8 @@ namespace GPRSSetupV2
             WriteValue(cmdCfg, str1.ToString());
 
             WK.ReportProgress(95, "ЗАПИСЬ ВРЕМЕНИ...");
-            string text = DateTime.Now.Day + "-" + System.DateTime.Now.Month + "-" + DateTime.Now.Year + "-" + DateTime.Now.Hour + "-" + DateTime.Now.Minute + "-" + DateTime.Now.Second + "$";
+            DateTime now = DateTime.Now;
+            string text = now.Day + "-" + now.Month + "-" + now.Year + "-" + now.Hour + "-" + now.Minute + "-" + now.Second + "$";
             WriteOldValue(cmdSynhroTime, text);
         }
 

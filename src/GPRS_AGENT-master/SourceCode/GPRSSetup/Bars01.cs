@@ -40,7 +40,7 @@ namespace GPRSSetupV2
 
                 i = data.IndexOf("=");
                 data = data.Remove(0, i + 1);
-                data.Trim();
+                data = data.Trim();
                 result += data;
             }
 
@@ -71,6 +71,7 @@ namespace GPRSSetupV2
                     }
                 }
             }
+            else if (i < 0) result = data.Trim();
 
             return result;
         }
@@ -141,7 +142,8 @@ namespace GPRSSetupV2
             WriteOldValue(cmdWCfg, str1.ToString());
 
             WK.ReportProgress(55, "ЗАПИСЬ ВРЕМЕНИ...");
-            string text = DateTime.Now.Day + "-" + System.DateTime.Now.Month + "-" + DateTime.Now.Year + "-" + DateTime.Now.Hour + "-" + DateTime.Now.Minute + "-" + DateTime.Now.Second + "$";
+            DateTime now = DateTime.Now;
+            string text = now.Day + "-" + now.Month + "-" + now.Year + "-" + now.Hour + "-" + now.Minute + "-" + now.Second + "$";
             WriteOldValue(cmdSynhroTime, text);
 
             WK.ReportProgress(75, "ЗАПИСЬ 2 БЛОКА...");
