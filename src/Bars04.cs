@@ -72,7 +72,7 @@ namespace GPRSSetupV2
                 }
                 // обрабатываем следующий байт
             }
-            return (ushort)crc16;
+            return crc16;
         }
 
         public string ParsValue(string buf, string par)

@@ -107,7 +107,7 @@ namespace GPRSSetupV2
         public override void ReadParameters(BarsParameters pars, BackgroundWorker WK)
         {
             WK.ReportProgress(5, "ЧТЕНИЕ ДАННЫХ...");
-            connection.EndSymbol = (char)0x24;
+            connection.EndSymbol = '$';
             string buf = ReadValue(cmdBlockParams0);
 
             WK.ReportProgress(35, "РАЗБОР ДАННЫХ...");
@@ -204,7 +204,7 @@ namespace GPRSSetupV2
 
         public override void WriteParameters(BarsParameters pars, BackgroundWorker WK)
         {
-            connection.EndSymbol = (char)0x24;
+            connection.EndSymbol = '$';
             string buf = "";
             WK.ReportProgress(5, "ПОДГОТОВКА...");
 
@@ -277,7 +277,7 @@ namespace GPRSSetupV2
 
             int errCount = 0;
 
-            connection.EndSymbol = (char)0x24;
+            connection.EndSymbol = '$';
             if (WriteValue(cmdOS, iCRCVal))
             {
                 int dataSend = 0;
@@ -349,7 +349,7 @@ namespace GPRSSetupV2
         public override bool WritePassword(BarsParameters pars, BackgroundWorker WK)
         {
             bool res = true;
-            connection.EndSymbol = (char)0x24;
+            connection.EndSymbol = '$';
 
             {
                 WK.ReportProgress(50, "СБРОС ПАРОЛЯ...");
@@ -364,7 +364,7 @@ namespace GPRSSetupV2
 
         public override bool WriteNullPassword(BackgroundWorker WK)
         {
-            connection.EndSymbol = (char)0x24;
+            connection.EndSymbol = '$';
             WK.ReportProgress(50, "СБРОС ПАРОЛЯ...");
             return WriteValue(cmdResetPassword, "");
         }

@@ -91,7 +91,7 @@ namespace GPRSSetupV2
                 {
                     ushort xx = (ushort)(ws16_Work << 1);
                     if ((ws16_Work & 0x8000) != 0)
-                        xx ^= 4129;
+                        xx ^= 0x1021;
                     ws16_Work = xx;
                 }
                 pointer++;
@@ -287,7 +287,7 @@ namespace GPRSSetupV2
             for (int i = 0; i < m; i++)
             {
                 
-                    data = MakeBlock(data, parInputDIO + (i).ToString(), pars.DInput[p--]);
+                    data = MakeBlock(data, parInputDIO + i.ToString(), pars.DInput[p--]);
                 
             }
             WriteValue(cmdBlockParams1, data);
@@ -384,7 +384,7 @@ namespace GPRSSetupV2
             bool do_ret = true;
             connection.EndSymbol = '$';
             WK.ReportProgress(50, "СБРОС ПАРОЛЯ...");
-            if ((do_ret = WriteValue(cmdResetPassword, "")) == true)
+            if (do_ret = WriteValue(cmdResetPassword, ""))
             {
                 if (pars.Password != "")
                 {

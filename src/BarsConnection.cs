@@ -203,7 +203,7 @@ namespace GPRSSetupV2
         /// <returns>Строка</returns>
         public string ReadStringFrom(char startSymbol)
         {
-            string s = port.ReadLine(); ;
+            string s = port.ReadLine();
             if (startSymbol != '\0')
             {
                 int pos = s.IndexOf(startSymbol);

@@ -25,7 +25,7 @@ namespace GPRSSetupV2
         {
             try
             {
-                long z = Int64.Parse(this.SerNumtexBox.Text);
+                Int64.Parse(this.SerNumtexBox.Text);
                 errorProvider1.SetError(SerNumtexBox, "");
             }
             catch (Exception)
@@ -47,7 +47,7 @@ namespace GPRSSetupV2
                 {
                     try
                     {
-                        long z = Int64.Parse(this.SerNumtexBox.Text);
+                        Int64.Parse(this.SerNumtexBox.Text);
                         errorProvider1.SetError(SerNumtexBox, "");
                     }
                     catch (Exception)
