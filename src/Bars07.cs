@@ -56,7 +56,7 @@ namespace GPRSSetupV2
 
         public UInt16 GetCRC16(byte[] inp, Int32 off, Int64 len)
         {
-            UInt16 answ = 0;
+            UInt16 crc = 0;
             Int32 i;
             UInt16 v;
             int c = off;
@@ -65,36 +65,36 @@ namespace GPRSSetupV2
                 UInt16 j;
                 j = inp[c];
                 j <<= 8;
-                answ ^= j;
+                crc ^= j;
                 for (i = 8; i > 0; i--)
                 {
-                    v = (UInt16)(answ << 1);
-                    if ((answ & 0x8000) != 0)
+                    v = (UInt16)(crc << 1);
+                    if ((crc & 0x8000) != 0)
                         v ^= 0x1021;
-                    answ = v;
+                    crc = v;
                 }
                 c += 1;
             }
-            return answ;
+            return crc;
         }
 
         public string ParsValue(string buf, string par)
         {
             char[] separ = { '\r', '\n' };
-            string ss = "";
-            string smm = par + "=";
-            string[] sss = buf.Split(separ, StringSplitOptions.RemoveEmptyEntries);
-            foreach (string s in sss)
+            string val = "";
+            string match = par + "=";
+            string[] lines = buf.Split(separ, StringSplitOptions.RemoveEmptyEntries);
+            foreach (string s in lines)
             {
-                if (s.Contains(smm))
+                if (s.Contains(match))
                 {
-                    int a = s.IndexOf(smm) + smm.Length;
-                    ss = s.Remove(0, a);
+                    int a = s.IndexOf(match) + match.Length;
+                    val = s.Remove(0, a);
                     break;
                 }
 
             }
-            return ss;
+            return val;
 
         }
 
@@ -109,31 +109,31 @@ namespace GPRSSetupV2
             WK.ReportProgress(5, "ЧТЕНИЕ ДАННЫХ...");
             connection.EndSymbol = '$';
 
-            string ss = ReadValue(cmdBlockParams0);
+            string buf = ReadValue(cmdBlockParams0);
             WK.ReportProgress(35, "РАЗБОР ДАННЫХ...");
-            pars.SoftVer = ParsValue(ss, parSoftVer);
-            pars.HardVer = ParsValue(ss, parHardVer);
-            pars.strCRC16 = ParsValue(ss, parCRCVer);
-            pars.DataPointName = ParsValue(ss, parDPName);
-            pars.APName = ParsValue(ss, parAPName);
-            pars.APPsw = ParsValue(ss, parAPPsw);
-            pars.ServerAddr1 = ParsValue(ss, parServerAddr1);
-            pars.ServerAddr2 = ParsValue(ss, parServerAddr2);
-            pars.ServerAddr11 = ParsValue(ss, parServerAddr11);
-            pars.ServerAddr21 = ParsValue(ss, parServerAddr21);
-            pars.ServerPort1 = ParsValue(ss, parServerPort1);
-            pars.ServerPort2 = ParsValue(ss, parServerPort2);
-            pars.ReconnectionTimeout = ParsValue(ss, parReconnectionTimeout);
-            pars.TransparentTimeout = ParsValue(ss, parTransparentTimeout);
-            pars.TelefonDisp1 = ParsValue(ss, parTelefonDisp1);
-            pars.TelefonDisp2 = ParsValue(ss, parTelefonDisp2);
-            pars.WaitPacket = ParsValue(ss, parWaitPacket);
-            pars.WaitPacket2 = ParsValue(ss, parWaitPacket2);
-            pars.GPRS_ON = Byte.Parse(ParsValue(ss, parGPRSON));
-            pars.SMS_ON = Byte.Parse(ParsValue(ss, parSMSON));
-            pars.CON_OFF = ParsValue(ss, parConnectTimeout);
+            pars.SoftVer = ParsValue(buf, parSoftVer);
+            pars.HardVer = ParsValue(buf, parHardVer);
+            pars.strCRC16 = ParsValue(buf, parCRCVer);
+            pars.DataPointName = ParsValue(buf, parDPName);
+            pars.APName = ParsValue(buf, parAPName);
+            pars.APPsw = ParsValue(buf, parAPPsw);
+            pars.ServerAddr1 = ParsValue(buf, parServerAddr1);
+            pars.ServerAddr2 = ParsValue(buf, parServerAddr2);
+            pars.ServerAddr11 = ParsValue(buf, parServerAddr11);
+            pars.ServerAddr21 = ParsValue(buf, parServerAddr21);
+            pars.ServerPort1 = ParsValue(buf, parServerPort1);
+            pars.ServerPort2 = ParsValue(buf, parServerPort2);
+            pars.ReconnectionTimeout = ParsValue(buf, parReconnectionTimeout);
+            pars.TransparentTimeout = ParsValue(buf, parTransparentTimeout);
+            pars.TelefonDisp1 = ParsValue(buf, parTelefonDisp1);
+            pars.TelefonDisp2 = ParsValue(buf, parTelefonDisp2);
+            pars.WaitPacket = ParsValue(buf, parWaitPacket);
+            pars.WaitPacket2 = ParsValue(buf, parWaitPacket2);
+            pars.GPRS_ON = Byte.Parse(ParsValue(buf, parGPRSON));
+            pars.SMS_ON = Byte.Parse(ParsValue(buf, parSMSON));
+            pars.CON_OFF = ParsValue(buf, parConnectTimeout);
 
-            string str = ParsValue(ss, BarsSerialNumber);
+            string str = ParsValue(buf, BarsSerialNumber);
             try
             {
                 pars.Bsn = Int64.Parse(str).ToString();
@@ -141,81 +141,81 @@ namespace GPRSSetupV2
             catch { pars.Bsn = "0"; }
             try
             {
-                pars.Rem_Ch1 = Byte.Parse(ParsValue(ss, parRemoutOn1));
+                pars.Rem_Ch1 = Byte.Parse(ParsValue(buf, parRemoutOn1));
             }
             catch { pars.Rem_Ch1 = 0; }
             try
             {
-                pars.Rem_Ch2 = Byte.Parse(ParsValue(ss, parRemoutOn2));
+                pars.Rem_Ch2 = Byte.Parse(ParsValue(buf, parRemoutOn2));
             }
             catch { pars.Rem_Ch2 = 0; }
-            pars.ALL_OK = ParsValue(ss, parAllOk);
+            pars.ALL_OK = ParsValue(buf, parAllOk);
             if (pars.ALL_OK == "") pars.ALL_OK = "0";
 
             WK.ReportProgress(65, "РАЗБОР ДАННЫХ...");
-            string asd = ParsValue(ss, parWakeUpTime);
-            string[] ssa = asd.Split('\t');
-            int sa = 0;
-            if (sa < ssa.Length) pars.WakeUpHour = ssa[sa++];
-            if (sa < ssa.Length) pars.WakeUpMinute = ssa[sa++];
+            string time = ParsValue(buf, parWakeUpTime);
+            string[] parts = time.Split('\t');
+            int j = 0;
+            if (j < parts.Length) pars.WakeUpHour = parts[j++];
+            if (j < parts.Length) pars.WakeUpMinute = parts[j++];
 
-            asd = ParsValue(ss, parDownTime);
-            ssa = asd.Split('\t');
-            sa = 0;
-            if (sa < ssa.Length) pars.DownHour = ssa[sa++];
-            if (sa < ssa.Length) pars.DownMinute = ssa[sa++];
+            time = ParsValue(buf, parDownTime);
+            parts = time.Split('\t');
+            j = 0;
+            if (j < parts.Length) pars.DownHour = parts[j++];
+            if (j < parts.Length) pars.DownMinute = parts[j++];
 
             pars.Speed = ReadValue(cmdParInterface);
             pars.Summator = ReadValue(cmdTypeInterface);
 
-            ss = ReadValue(cmdBlockParams1);
-            int y = 7, N = 4;
-            for (int a = 0; a < N; a++)
+            buf = ReadValue(cmdBlockParams1);
+            int input = 7, count = 4;
+            for (int a = 0; a < count; a++)
             {
-                pars.DInput[y--] = ParsValue(ss, parInputDIO + a.ToString());
+                pars.DInput[input--] = ParsValue(buf, parInputDIO + a.ToString());
             }
         }
         public override void WriteParameters(BarsParameters pars, BackgroundWorker WK)
         {
             connection.EndSymbol = '$';
-            string ss = "";
+            string buf = "";
             WK.ReportProgress(5, "ПОДГОТОВКА...");
-            ss = MakeBlock(ss, parDPName, pars.DataPointName);
-            ss = MakeBlock(ss, parAPName, pars.APName);
-            ss = MakeBlock(ss, parAPPsw, pars.APPsw);
-            ss = MakeBlock(ss, parServerAddr1, pars.ServerAddr1);
-            ss = MakeBlock(ss, parServerAddr2, pars.ServerAddr2);
-            ss = MakeBlock(ss, parServerAddr11, pars.ServerAddr11);
-            ss = MakeBlock(ss, parServerAddr21, pars.ServerAddr21);
-            ss = MakeBlock(ss, parServerPort1, pars.ServerPort1);
-            ss = MakeBlock(ss, parServerPort2, pars.ServerPort2);
-            ss = MakeBlock(ss, parReconnectionTimeout, pars.ReconnectionTimeout);
-            ss = MakeBlock(ss, parTransparentTimeout, pars.TransparentTimeout);
-            ss = MakeBlock(ss, parTelefonDisp1, pars.TelefonDisp1);
-            ss = MakeBlock(ss, parTelefonDisp2, pars.TelefonDisp2);
-            ss = MakeBlock(ss, parWakeUpTime, pars.WakeUpHour + '\t' + pars.WakeUpMinute);
-            ss = MakeBlock(ss, parDownTime, pars.DownHour + '\t' + pars.DownMinute);
-            ss = MakeBlock(ss, parWaitPacket, pars.WaitPacket);
-            ss = MakeBlock(ss, parWaitPacket2, pars.WaitPacket2);
-            ss = MakeBlock(ss, parGPRSON, pars.GPRS_ON.ToString());
-            ss = MakeBlock(ss, parSMSON, pars.SMS_ON.ToString());
-            ss = MakeBlock(ss, parAllOk, pars.ALL_OK);
-            ss = MakeBlock(ss, parRemoutOn1, pars.Rem_Ch1.ToString());
-            ss = MakeBlock(ss, parRemoutOn2, pars.Rem_Ch2.ToString());
-            ss = MakeBlock(ss, parConnectTimeout, pars.CON_OFF);
-            ss = MakeBlock(ss, BarsSerialNumber, pars.Bsn);
+            buf = MakeBlock(buf, parDPName, pars.DataPointName);
+            buf = MakeBlock(buf, parAPName, pars.APName);
+            buf = MakeBlock(buf, parAPPsw, pars.APPsw);
+            buf = MakeBlock(buf, parServerAddr1, pars.ServerAddr1);
+            buf = MakeBlock(buf, parServerAddr2, pars.ServerAddr2);
+            buf = MakeBlock(buf, parServerAddr11, pars.ServerAddr11);
+            buf = MakeBlock(buf, parServerAddr21, pars.ServerAddr21);
+            buf = MakeBlock(buf, parServerPort1, pars.ServerPort1);
+            buf = MakeBlock(buf, parServerPort2, pars.ServerPort2);
+            buf = MakeBlock(buf, parReconnectionTimeout, pars.ReconnectionTimeout);
+            buf = MakeBlock(buf, parTransparentTimeout, pars.TransparentTimeout);
+            buf = MakeBlock(buf, parTelefonDisp1, pars.TelefonDisp1);
+            buf = MakeBlock(buf, parTelefonDisp2, pars.TelefonDisp2);
+            buf = MakeBlock(buf, parWakeUpTime, pars.WakeUpHour + '\t' + pars.WakeUpMinute);
+            buf = MakeBlock(buf, parDownTime, pars.DownHour + '\t' + pars.DownMinute);
+            buf = MakeBlock(buf, parWaitPacket, pars.WaitPacket);
+            buf = MakeBlock(buf, parWaitPacket2, pars.WaitPacket2);
+            buf = MakeBlock(buf, parGPRSON, pars.GPRS_ON.ToString());
+            buf = MakeBlock(buf, parSMSON, pars.SMS_ON.ToString());
+            buf = MakeBlock(buf, parAllOk, pars.ALL_OK);
+            buf = MakeBlock(buf, parRemoutOn1, pars.Rem_Ch1.ToString());
+            buf = MakeBlock(buf, parRemoutOn2, pars.Rem_Ch2.ToString());
+            buf = MakeBlock(buf, parConnectTimeout, pars.CON_OFF);
+            buf = MakeBlock(buf, BarsSerialNumber, pars.Bsn);
             WK.ReportProgress(50, "ЗАПИСЬ 1 БЛОКА...");
-            WriteValue(cmdBlockParams0, ss);
+            WriteValue(cmdBlockParams0, buf);
 
-            ss = "";
+            buf = "";
 
             WK.ReportProgress(75, "ЗАПИСЬ 2 БЛОКА...");
-            int y = 7, N = 2;
-            for (int a = 0; a < N; a++)
+            int input = 7, count = 2;
+            for (int a = 0; a < count; a++)
             {
-                ss = MakeBlock(ss, parInputDIO + a.ToString(), pars.DInput[y--]);
+                buf = MakeBlock(buf, parInputDIO + a.ToString(), pars.DInput[input--]);
             }
-            WriteValue(cmdBlockParams1, ss);
+            WriteValue(cmdBlockParams1, buf);
             WriteValue(cmdParInterface, pars.Speed);
             WriteValue(cmdTypeInterface, pars.Summator);
             WK.ReportProgress(90, "ЗАПИСЬ ВРЕМЕНИ...");
@@ -225,32 +225,32 @@ namespace GPRSSetupV2
 
         public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password)
         {
-            byte retw = 0;
+            byte res = 0;
             UInt16 crc = GetCRC16(buf, 0, buf.Length);
-            String sarg = password + buf.Length.ToString() + '-' + crc.ToString();
+            String com = password + buf.Length.ToString() + '-' + crc.ToString();
             int trycount = 0;
             connection.EndSymbol = '$';
-            if (WriteValue(cmdOS, sarg))
+            if (WriteValue(cmdOS, com))
             {
-                int pl = 0;
+                int sent = 0;
                 UInt16 num = 0;
                 String str = "";
 
-                while ((buf.Length - pl) != 0)
+                while ((buf.Length - sent) != 0)
                 {
-                    WK.ReportProgress(pl * 100 / buf.Length, "ЗАГРУЗКА ПО");
-                    int s = buf.Length - pl;
+                    WK.ReportProgress(sent * 100 / buf.Length, "ЗАГРУЗКА ПО");
+                    int s = buf.Length - sent;
                     if (s > 256) s = 256;
                     byte[] blk = new byte[s + 4];
-                    Array.Copy(buf, pl, blk, 2, s);
+                    Array.Copy(buf, sent, blk, 2, s);
                     unsafe
                     {
-                        UInt16 nn = num;
-                        byte* p = (byte*)&nn;
+                        UInt16 number = num;
+                        byte* p = (byte*)&number;
                         blk[0] = *p;
                         blk[1] = *(p + 1);
-                        UInt16 ic = GetCRC16(blk, 2, s);
-                        p = (byte*)&ic;
+                        UInt16 blkCrc = GetCRC16(blk, 2, s);
+                        p = (byte*)&blkCrc;
                         blk[blk.Length - 2] = *p;
                         blk[blk.Length - 1] = *(p + 1);
                     }
@@ -260,10 +260,10 @@ namespace GPRSSetupV2
                         str = WriteBlock(blk);
                         if (str == "#Y$")
                         {
-                            pl += s;
+                            sent += s;
                             num++;
                             trycount = 0;
-                            if (pl == buf.Length) break;
+                            if (sent == buf.Length) break;
                         }
                         else break;
                     }
@@ -276,25 +276,25 @@ namespace GPRSSetupV2
                 {
                     WK.ReportProgress(100, "ПЕРЕЗАГРУЗКА...");
                     WriteReset();
-                    retw = 1;
+                    res = 1;
                 }
 
             }
-            else retw = 2;
-            return retw;
+            else res = 2;
+            return res;
         }
 
         public override bool WritePassword(BarsParameters pars, BackgroundWorker WK)
         {
-            bool sss = true;
+            bool res = true;
             connection.EndSymbol = '$';
             WK.ReportProgress(50, "СБРОС ПАРОЛЯ...");
-            if ((sss = WriteValue(cmdResetPassword, "")) && pars.Password != "")
+            if ((res = WriteValue(cmdResetPassword, "")) && pars.Password != "")
             {
                 WK.ReportProgress(95, "ЗАПИСЬ ПАРОЛЯ...");
-                sss = WriteValue(cmdChangePassword, pars.Password);
+                res = WriteValue(cmdChangePassword, pars.Password);
             }
-            return sss;
+            return res;
         }
 
         public override bool WriteNullPassword(BackgroundWorker WK)
