@@ -188,15 +188,15 @@ namespace GPRSSetupV2
         public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password)
         {
             byte res = 0;
-            ushort crc16_ = GetCRC16(buf, 0, buf.Length);
-            string str = password + buf.Length.ToString() + "-" + crc16_.ToString();
+            ushort crc = GetCRC16(buf, 0, buf.Length);
+            string str = password + buf.Length.ToString() + "-" + crc.ToString();
             int er = 0;
             connection.EndSymbol = '$';
             if (WriteValue(cmdOS, str))
             {
                 int i = 0;
                 ushort num = 0;
-                string str_ = "";
+                string answer = "";
                 while (buf.Length - i != 0)
                 {                    
                     WK.ReportProgress(i * 100 / buf.Length, "ЗАГРУЗКА ПО");
@@ -217,11 +217,11 @@ namespace GPRSSetupV2
                         ch++;
                         nbuf[nbuf.Length - 1] = *ch;
                     }
-                    str_ = "";
+                    answer = "";
                     try
                     {
-                        str_ = WriteBlock(nbuf);
-                        if (str_ == "#Y$")
+                        answer = WriteBlock(nbuf);
+                        if (answer == "#Y$")
                         {
                             i = i + blkLen;
                             num++;
@@ -239,7 +239,7 @@ namespace GPRSSetupV2
                         if (++er > 5) break;               
                     }      
                 }
-                if (str_ == "#Y$") // OK
+                if (answer == "#Y$") // OK
                 {
                     WK.ReportProgress(100, "ПЕРЕЗАГРУЗКА...");
                     WriteReset();

@@ -193,10 +193,10 @@ namespace GPRSSetupV2
 
 
             buf = ReadValue(cmdBlockParams1);
-            int s = 7;
+            int input = 7;
             for (int j = 0, lim = 4; j < lim; j++)
             {
-                pars.DInput[s--] = (ParsValue(buf, parInputDIO + j.ToString()));
+                pars.DInput[input--] = ParsValue(buf, parInputDIO + j.ToString());
             }
         }
 
@@ -246,11 +246,11 @@ namespace GPRSSetupV2
             buf = "";
 
             WK.ReportProgress(75, "ЗАПИСЬ 2 БЛОКА...");
-            int s = 7;
+            int input = 7;
 
             for (int i = 0, lim = 2; i < lim; i++)
             {
-                buf = MakeBlock(buf, parInputDIO + i.ToString(), pars.DInput[s--]);
+                buf = MakeBlock(buf, parInputDIO + i.ToString(), pars.DInput[input--]);
             }
             WriteValue(cmdBlockParams1, buf);
 
@@ -272,13 +272,13 @@ namespace GPRSSetupV2
         public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password)
         {
             byte res = 0;
-            ushort iAddr16 = GetCRC16(buf, 0, buf.Length);
-            string iCRCVal = password + buf.Length.ToString() + '-' + iAddr16.ToString();
+            ushort crc = GetCRC16(buf, 0, buf.Length);
+            string com = password + buf.Length.ToString() + '-' + crc.ToString();
 
             int errCount = 0;
 
             connection.EndSymbol = '$';
-            if (WriteValue(cmdOS, iCRCVal))
+            if (WriteValue(cmdOS, com))
             {
                 int dataSend = 0;
                 ushort iSend = 0;
@@ -295,15 +295,15 @@ namespace GPRSSetupV2
                     Array.Copy(buf, dataSend, dataTx, 2, packetLen);
                     unsafe
                     {
-                        ushort tmpAddr = iSend;
-                        byte* bpAddr = (byte*)&tmpAddr;
-                        dataTx[0] = *bpAddr++;
-                        dataTx[1] = *bpAddr++;
+                        ushort word = iSend;
+                        byte* p = (byte*)&word;
+                        dataTx[0] = *p++;
+                        dataTx[1] = *p++;
 
-                        tmpAddr = GetCRC16(dataTx, 2, packetLen);
-                        bpAddr = (byte*)&tmpAddr;
-                        dataTx[dataTx.Length - 2] = *bpAddr++;
-                        dataTx[dataTx.Length - 1] = *bpAddr++;
+                        word = GetCRC16(dataTx, 2, packetLen);
+                        p = (byte*)&word;
+                        dataTx[dataTx.Length - 2] = *p++;
+                        dataTx[dataTx.Length - 1] = *p++;
                     }
 
                     val = "";

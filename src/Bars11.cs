@@ -76,47 +76,47 @@ namespace GPRSSetupV2
 
         public ushort GetCRC16(byte[] inp,int off, long len)
         {
-            ushort ws16_Work = 0;// ( CRC )
+            ushort crc = 0;
             int a;
             int pointer = off;
-            ushort ws16_byte;
+            ushort word;
 
             while (len > 0)
             {
-                ws16_byte = inp[pointer];
-                ws16_byte <<= 8;
-                ws16_Work ^= ws16_byte;
+                word = inp[pointer];
+                word <<= 8;
+                crc ^= word;
 
                 for (a = 8; a > 0; a--)
                 {
-                    ushort xx = (ushort)(ws16_Work << 1);
-                    if ((ws16_Work & 0x8000) != 0)
-                        xx ^= 0x1021;
-                    ws16_Work = xx;
+                    ushort next = (ushort)(crc << 1);
+                    if ((crc & 0x8000) != 0)
+                        next ^= 0x1021;
+                    crc = next;
                 }
                 pointer++;
                 len--;
             }
-            return ws16_Work;
+            return crc;
         }
 
         #endregion
 
         public string ParsValue(string buf, string par)
         {
-            string[] d = buf.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-            string do_ret = "";
-            string desc = par + "=";
-            foreach (string s in d)
+            string[] lines = buf.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            string val = "";
+            string match = par + "=";
+            foreach (string s in lines)
             {
-                if (s.Contains(desc))
+                if (s.Contains(match))
                 {
-                    int index = s.IndexOf(desc) + desc.Length;
-                    do_ret = s.Remove(0, index);
+                    int index = s.IndexOf(match) + match.Length;
+                    val = s.Remove(0, index);
                     break;
                 }
             }
-            return do_ret;
+            return val;
         }
 
         public string MakeBlock(string buf, string par, string val)
@@ -308,7 +308,7 @@ namespace GPRSSetupV2
 
         unsafe public override byte WriteOS(byte[] buf, BackgroundWorker WK, string password, int OldCRC)
         {
-            byte do_ret = 0;
+            byte res = 0;
             string strAns;
             ushort crc16;
             ushort crc = GetCRC16(buf, 0, buf.Length);
@@ -370,30 +370,30 @@ namespace GPRSSetupV2
                 {
                     WK.ReportProgress(100, "ПЕРЕЗАГРУЗКА...");
                     WriteReset();
-                    do_ret = 1;
+                    res = 1;
                 }
             }
             else
-                do_ret = 2;
-            return do_ret;
+                res = 2;
+            return res;
 
         }
 
         public override bool WritePassword(BarsParameters pars, BackgroundWorker WK)
         {
-            bool do_ret = true;
+            bool res = true;
             connection.EndSymbol = '$';
             WK.ReportProgress(50, "СБРОС ПАРОЛЯ...");
-            if (do_ret = WriteValue(cmdResetPassword, ""))
+            if (res = WriteValue(cmdResetPassword, ""))
             {
                 if (pars.Password != "")
                 {
                     WK.ReportProgress(95, "ЗАПИСЬ ПАРОЛЯ...");
-                    do_ret = WriteValue(cmdChangePassword, pars.Password);
+                    res = WriteValue(cmdChangePassword, pars.Password);
                 }
             }
 
-            return do_ret;
+            return res;
 
         }
 
